@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine, not Unity: only the members that the game's scripts and its start call.
-// Nothing is drawn and no sound is played: what would be drawn or heard is printed instead.
+// A stand-in for the Unity engine, not Unity: nothing is drawn or played; what would be seen or heard is printed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +13,6 @@ namespace UnityEngine {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public float this[int i] => i == 0 ? x : i == 1 ? y : z;
-		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
-		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 	}
 
 	public struct Color {
@@ -28,7 +25,7 @@ namespace UnityEngine {
 	public enum KeyCode { E, Escape, KeypadEnter, LeftShift, Return }
 
 	public static class Input {
-		internal static HashSet<KeyCode> keys = new HashSet<KeyCode> ();
+		internal static HashSet<KeyCode> keys = new ();
 		public static bool GetKey (KeyCode key) => keys.Contains (key);
 		public static bool GetKeyDown (KeyCode key) => keys.Contains (key);
 	}
@@ -42,7 +39,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		static string last;
-
 		public static void Log (object message) {
 			if (message.ToString () != last) {
 				Console.WriteLine (last = message.ToString ());
@@ -50,11 +46,6 @@ namespace UnityEngine {
 		}
 
 		public static void DrawRay (Vector3 start, Vector3 direction) {}
-	}
-
-	public static class Time {
-		internal static int frame;
-		public static float time => frame / 10f;
 	}
 
 	public static class Application {
@@ -65,10 +56,10 @@ namespace UnityEngine {
 
 	public class GameObject {
 		public string name, tag = "Untagged";
-		public bool activeSelf { get; private set; } = true;
+		public bool activeSelf = true;
 		public Transform transform;
-		internal List<Component> components = new List<Component> ();
-
+		internal List<Component> components = new ();
+		internal string look = "shown";
 		public GameObject (string name) {
 			this.name = name;
 			transform = AddComponent<Transform> ();
@@ -124,9 +115,8 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awake, started;
-
 		public void Invoke (string methodName, float time) {
-			Engine.timers.Add ((Time.time + time, () => Engine.Call (this, methodName)));
+			Engine.timers.Add ((Engine.time + time, () => Engine.Call (this, methodName)));
 		}
 
 		public void StartCoroutine (string methodName, object value) {
@@ -142,10 +132,7 @@ namespace UnityEngine {
 	public class AudioClip {
 		public string name;
 		public float length;
-
-		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream) {
-			return new AudioClip { name = name, length = (float) lengthSamples / frequency };
-		}
+		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, length = (float) lengthSamples / frequency };
 	}
 
 	public class AudioSource : Behaviour {
@@ -161,18 +148,14 @@ namespace UnityEngine {
 
 	public static class Physics {
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit) {
-			hit = new RaycastHit ();
+			hit = default;
 			foreach (var box in Engine.All<Collider> ().Where (c => !c.isTrigger)) {
 				float near = 0, far = float.MaxValue;
 				for (int i = 0; i < 3; i++) {
-					float low = box.transform.position[i] - box.size[i] / 2 - origin[i], high = low + box.size[i];
-					if (direction[i] != 0) {
-						near = Math.Max (near, Math.Min (low, high) / direction[i]);
-						far = Math.Min (far, Math.Max (low, high) / direction[i]);
-					}
-					else if (low > 0 || high < 0) {
-						far = -1;
-					}
+					float low = box.transform.position[i] - box.size[i] / 2 - origin[i];
+					float enter = low / direction[i], leave = (low + box.size[i]) / direction[i];
+					near = Math.Max (near, Math.Min (enter, leave));
+					far = Math.Min (far, Math.Max (enter, leave));
 				}
 				if (near > 0 && near <= far && (hit.collider == null || near < hit.distance)) {
 					hit = new RaycastHit { collider = box, distance = near };
@@ -182,48 +165,31 @@ namespace UnityEngine {
 		}
 	}
 
-	// The player loop: the start fills the levels, as Unity's build settings do, and calls Frame once a frame.
+	// The player loop, run by the start; levels stand for Unity's build settings.
 	static class Engine {
 		internal static Action[] levels;
 		internal static int? pending;
-		internal static List<GameObject> scene = new List<GameObject> ();
-		internal static List<(float due, Action run)> timers = new List<(float, Action)> ();
-		static HashSet<(Collider, Collider)> inside = new HashSet<(Collider, Collider)> ();
-		static Dictionary<GameObject, string> looks = new Dictionary<GameObject, string> ();
-
+		internal static List<GameObject> scene = new ();
+		internal static List<(float due, Action run)> timers = new ();
+		static HashSet<(Collider, Collider)> inside = new ();
+		static int frame;
+		internal static float time => frame / 10f;
 		internal static List<T> All<T> () => scene.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<T> ()).ToList ();
 
-		internal static object Call (object target, string method, params object[] args) {
-			return target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (target, args);
-		}
+		internal static object Call (object target, string method, params object[] args) => target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (target, args);
 
 		internal static void Resume (IEnumerator routine) {
 			if (routine.MoveNext ()) {
-				timers.Add ((Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), () => Resume (routine)));
+				timers.Add ((time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), () => Resume (routine)));
 			}
-		}
-
-		static string Look (GameObject o) {
-			if (!o.activeSelf) {
-				return "hidden";
-			}
-			return string.Join (", ", o.components.Select (c => c switch {
-				Light light => light.enabled ? light.color.ToString () : "off",
-				UI.Text text => text.text,
-				CharacterController controller => "height " + controller.height,
-				_ => null
-			}).Where (look => look != null).DefaultIfEmpty ("shown"));
 		}
 
 		internal static void Frame () {
 			if (pending != null) {
 				scene.Clear ();
 				timers.Clear ();
-				inside.Clear ();
-				looks.Clear ();
-				var level = levels[pending.Value];
+				levels[pending.Value] ();
 				pending = null;
-				level ();
 			}
 			foreach (var m in All<MonoBehaviour> ().Where (m => !m.awake)) {
 				m.awake = true;
@@ -235,15 +201,12 @@ namespace UnityEngine {
 			}
 			foreach (var trigger in All<Collider> ().Where (c => c.isTrigger)) {
 				foreach (var controller in All<CharacterController> ()) {
-					bool was = inside.Contains ((trigger, controller)), now = trigger.Holds (controller.transform.position);
+					bool was = inside.Remove ((trigger, controller)), now = trigger.Holds (controller.transform.position);
 					if (now) {
 						inside.Add ((trigger, controller));
 					}
-					else {
-						inside.Remove ((trigger, controller));
-					}
 					if (now || was) {
-						foreach (var m in trigger.gameObject.components.OfType<MonoBehaviour> ()) {
+						foreach (var m in trigger.gameObject.components) {
 							Call (m, now ? was ? "OnTriggerStay" : "OnTriggerEnter" : "OnTriggerExit", controller);
 						}
 					}
@@ -252,17 +215,21 @@ namespace UnityEngine {
 			foreach (var m in All<MonoBehaviour> ()) {
 				Call (m, "Update");
 			}
-			Time.frame++;
-			foreach (var timer in timers.Where (t => t.due < Time.time + 0.05f).OrderBy (t => t.due).ToList ()) {
+			frame++;
+			foreach (var timer in timers.Where (t => t.due < time + 0.05f).OrderBy (t => t.due).ToList ()) {
 				timers.Remove (timer);
 				timer.run ();
 			}
 			foreach (var o in scene) {
-				string look = Look (o);
-				if (look != looks.GetValueOrDefault (o, "shown")) {
-					Console.WriteLine (o.path + ": " + look);
+				string look = !o.activeSelf ? "hidden" : string.Join (", ", o.components.Select (c => c switch {
+					Light light => light.enabled ? light.color.ToString () : "off",
+					UI.Text text => text.text,
+					CharacterController controller => "height " + controller.height,
+					_ => null
+				}).OfType<string> ().DefaultIfEmpty ("shown"));
+				if (look != o.look) {
+					Console.WriteLine (o.path + ": " + (o.look = look));
 				}
-				looks[o] = look;
 			}
 		}
 	}

@@ -11,7 +11,7 @@ public class FirstPersonInteract : MonoBehaviour {
 		textDisplay.SetActive (false);
 		Debug.DrawRay (transform.position, castPoint.forward);
 		RaycastHit hit;
-		if (Physics.Raycast (new Vector3 (castPoint.position.x, castPoint.position.y, castPoint.position.z), castPoint.forward, out hit)) {
+		if (Physics.Raycast (castPoint.position, castPoint.forward, out hit)) {
 		}
 		if (hit.collider == null) {
 			textDisplay.SetActive (false);
